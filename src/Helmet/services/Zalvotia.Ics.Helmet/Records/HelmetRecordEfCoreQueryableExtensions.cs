@@ -1,0 +1,12 @@
+using System.Linq;
+
+namespace Zalvotia.Ics.Helmet.Records
+{
+    public static class HelmetRecordEfCoreQueryableExtensions
+    {
+        public static IQueryable<HelmetRecord> IncludeDetails(this IQueryable<HelmetRecord> queryable, bool include = true)
+        {
+            return queryable;
+        }
+    }
+}
