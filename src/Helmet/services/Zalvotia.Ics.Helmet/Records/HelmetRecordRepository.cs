@@ -22,7 +22,7 @@ namespace Zalvotia.Ics.Helmet.Records
             var connection = await GetDbConnectionAsync();
             var input = entities;
             var transaction = await GetDbTransactionAsync();
-            await connection.ExecuteAsync(sql: $"update People set Name = @NewName",input,transaction );
+            await connection.ExecuteAsync(sql: $"insert into {HelmetDbProperties.DbTablePrefix}HelmetRecords (Id, TenantId, DeviceNo, RecordTime) values (@Id, @TenantId, @DeviceNo, @RecordTime)",input,transaction );
         }
     }
 }

@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.Helmet.Clients
+{
+    public class HelmetClientOnlineDay : Entity<Guid>
+    {
+    }
+}

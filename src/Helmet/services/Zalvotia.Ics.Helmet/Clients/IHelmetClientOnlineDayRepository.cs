@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Helmet.Clients
+{
+    public interface IHelmetClientOnlineDayRepository : IRepository<HelmetClientOnlineDay, Guid>
+    {
+    }
+}

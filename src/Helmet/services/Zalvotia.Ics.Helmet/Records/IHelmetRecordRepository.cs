@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Helmet.Records
+{
+    public interface IHelmetRecordRepository : IRepository<HelmetRecord, Guid>
+    {
+    }
+}
