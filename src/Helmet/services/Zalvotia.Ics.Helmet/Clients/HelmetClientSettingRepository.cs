@@ -10,7 +10,7 @@ using Volo.Abp.MultiTenancy;
 
 namespace Zalvotia.Ics.Helmet.Clients
 {
-    public class HelmetClientSettingRepository : EfCoreRepository<HelmetDbContext, HelmetClientSetting, Guid>, IHelmetClientSettingRepository
+    public class HelmetClientSettingRepository : EfCoreRepository<HelmetDbContext, HelmetClientSetting, Guid>, IHelmetClientSettingRepository, Volo.Abp.EventBus.ILocalEventHandler<EntityChangedEventData<HelmetClientSetting>>
     {
         private readonly IDistributedCache<HelmetClientSetting, Guid> _cache;
         public HelmetClientSettingRepository(IDbContextProvider<HelmetDbContext> dbContextProvider, IDistributedCache<HelmetClientSetting, Guid> cache) : base(dbContextProvider)
