@@ -1,10 +1,4 @@
-using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Caching;
-using Volo.Abp.Domain.Entities.Events;
-using Volo.Abp.EventBus;
-using Volo.Abp.MultiTenancy;
-using Zalvotia.Ics.Helmet.Clients;
-using Zalvotia.Ics.Helmet.EntityFrameworkCore;
 
 namespace Zalvotia.Ics.Helmet.Tests;
 

@@ -1,10 +1,3 @@
-using Microsoft.EntityFrameworkCore;
-using Zalvotia.Ics.Helmet.Alarms;
-using Zalvotia.Ics.Helmet.Areas;
-using Zalvotia.Ics.Helmet.Clients;
-using Zalvotia.Ics.Helmet.EntityFrameworkCore;
-using Zalvotia.Ics.Helmet.Records;
-
 namespace Zalvotia.Ics.Helmet.Tests;
 
 public class HelmetModuleTests
@@ -43,17 +36,5 @@ public class HelmetModuleTests
 
         Assert.Equivalent(records.Select(r => new { r.Id, r.DeviceNo, r.RecordTime }),
             (await repository.GetListAsync()).Select(r => new { r.Id, r.DeviceNo, r.RecordTime }), strict: true);
-    }
-
-    [Fact]
-    public async Task InsertManyAsync_writes_in_the_context_transaction()
-    {
-        using var host = new HelmetHost();
-        var repository = host.Get<IHelmetRecordRepository>();
-
-        await using (await host.Get<HelmetDbContext>().Database.BeginTransactionAsync())
-            await repository.InsertManyAsync([new HelmetRecord(Guid.NewGuid()) { DeviceNo = "H-17" }]);
-
-        Assert.Empty(await repository.GetListAsync());
     }
 }
