@@ -46,6 +46,8 @@ namespace Volo.Abp.Domain.Entities.Events
     {
         public TEntity Entity { get; } = entity;
     }
+
+    public class EntityDeletedEventData<TEntity>(TEntity entity) : EntityChangedEventData<TEntity>(entity);
 }
 
 namespace Volo.Abp.EventBus
@@ -118,6 +120,7 @@ namespace Volo.Abp.Caching
         Task<TCacheItem> GetAsync(TCacheKey key);
         Task SetAsync(TCacheKey key, TCacheItem value, DistributedCacheEntryOptions options = null);
         Task<TCacheItem> GetOrAddAsync(TCacheKey key, Func<Task<TCacheItem>> factory);
+        Task RemoveAsync(TCacheKey key);
     }
 
     public interface IDistributedCache<TCacheItem> : IDistributedCache<TCacheItem, string> where TCacheItem : class;
@@ -141,6 +144,12 @@ namespace Volo.Abp.Caching
             var value = await GetAsync(key);
             if (value == null) await SetAsync(key, value = await factory());
             return value;
+        }
+
+        public Task RemoveAsync(TCacheKey key)
+        {
+            cache.Remove(Key(key));
+            return Task.CompletedTask;
         }
     }
 

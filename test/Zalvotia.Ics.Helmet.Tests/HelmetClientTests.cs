@@ -30,6 +30,8 @@ public class HelmetClientTests
             await handler.HandleEventAsync(new(new HelmetClient { Code = "H-17" }));
 
         Assert.Equal("H-17", (await host.Get<IDistributedCache<HelmetClient>>().GetAsync("H-17"))?.Code);
+        await handler.HandleEventAsync(new EntityDeletedEventData<HelmetClient>(new HelmetClient { Code = "H-17" }));
+        Assert.Null(await host.Get<IDistributedCache<HelmetClient>>().GetAsync("H-17"));
     }
 
     [Fact]
@@ -49,6 +51,8 @@ public class HelmetClientTests
             var changed = new HelmetClientSetting(setting.Id) { TenantId = Guid.NewGuid() };
             await host.Get<ILocalEventHandler<EntityChangedEventData<HelmetClientSetting>>>().HandleEventAsync(new(changed));
             Assert.Equal(changed.TenantId, (await repository.GetCacheAsync(setting.Id)).TenantId);
+            await host.Get<ILocalEventHandler<EntityChangedEventData<HelmetClientSetting>>>().HandleEventAsync(new EntityDeletedEventData<HelmetClientSetting>(changed));
+            await Assert.ThrowsAsync<KeyNotFoundException>(() => repository.GetCacheAsync(setting.Id));
         }
     }
 }

@@ -23,7 +23,10 @@ namespace Zalvotia.Ics.Helmet.Clients
             using (_currentTenant.Change(null))
             {
                 var client = eventData.Entity;
-                await _clientCache.SetAsync(client.Code, client);
+                if (eventData is EntityDeletedEventData<HelmetClient>)
+                    await _clientCache.RemoveAsync(client.Code);
+                else
+                    await _clientCache.SetAsync(client.Code, client);
             }
         }
     }

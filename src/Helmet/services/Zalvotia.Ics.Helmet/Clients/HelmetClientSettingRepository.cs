@@ -32,7 +32,10 @@ namespace Zalvotia.Ics.Helmet.Clients
         public async Task HandleEventAsync(EntityChangedEventData<HelmetClientSetting> eventData)
         {
             var setting = eventData.Entity;
-            await _cache.SetAsync(setting.Id, setting);
+            if (eventData is EntityDeletedEventData<HelmetClientSetting>)
+                await _cache.RemoveAsync(setting.Id);
+            else
+                await _cache.SetAsync(setting.Id, setting);
         }
     }
 }
