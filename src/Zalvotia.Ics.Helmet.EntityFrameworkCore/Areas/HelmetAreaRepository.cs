@@ -33,13 +33,12 @@ namespace Zalvotia.Ics.Helmet.Areas
 		public async Task<HelmetArea> GetCacheAsync(byte index)
 		{
 			var list = await GetCacheListAsync();
-			var item = list.FirstOrDefault(x => x.Index == index);
-			return item;
+			return list.FirstOrDefault(x => x.Index == index);
 		}
 
 		public Task<List<HelmetArea>> GetCacheListAsync()
 		{
-			return _cache.GetOrAddAsync($"ALL",
+			return _cache.GetOrAddAsync("ALL",
 				async () => await GetListAsync(includeDetails: false));
 		}
 

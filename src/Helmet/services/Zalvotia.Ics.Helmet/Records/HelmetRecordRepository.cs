@@ -20,9 +20,8 @@ namespace Zalvotia.Ics.Helmet.Records
         public override async Task InsertManyAsync(IEnumerable<HelmetRecord> entities, bool autoSave = false, CancellationToken cancellationToken = default)
         {
             var connection = await GetDbConnectionAsync();
-            var input = entities;
             var transaction = await GetDbTransactionAsync();
-            await connection.ExecuteAsync(sql: $"insert into {HelmetDbProperties.DbTablePrefix}HelmetRecords (Id, TenantId, DeviceNo, RecordTime) values (@Id, @TenantId, @DeviceNo, @RecordTime)",input,transaction );
+            await connection.ExecuteAsync(sql: $"insert into {HelmetDbProperties.DbTablePrefix}HelmetRecords (Id, TenantId, DeviceNo, RecordTime) values (@Id, @TenantId, @DeviceNo, @RecordTime)",entities,transaction );
         }
     }
 }
