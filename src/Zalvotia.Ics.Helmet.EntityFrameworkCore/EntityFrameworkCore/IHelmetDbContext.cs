@@ -6,7 +6,7 @@ using Volo.Abp.EntityFrameworkCore;
 
 namespace Zalvotia.Ics.Helmet.EntityFrameworkCore;
 
-[ConnectionStringName("Helmet")]
+[ConnectionStringName(HelmetDbProperties.ConnectionStringName)]
 public interface IHelmetDbContext : IEfCoreDbContext
 {
     DbSet<HelmetClientOnlineDay> HelmetClientOnlineDays { get; set; }
